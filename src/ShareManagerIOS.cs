@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ShareManagerIOS : ShareManager
+{
+  public UILabel msgLabel;
+  
+  void Awake()
+  {
+    
+  }
+}
