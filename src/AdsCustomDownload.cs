@@ -34,7 +34,7 @@ public class AdsCustomDownload : MonoBehaviour {
 	}
 	
 	public Texture GetLocalImage(string fileName){
-		WWW www = null;
+		WWW www = new WWW("file://" + Application.persistentDataPath + "/" + fileName);
 		return www.texture;
 	}
 }

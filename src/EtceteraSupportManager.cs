@@ -16,6 +16,7 @@ public class EtceteraSupportManager : MonoBehaviour
 	public EtceteraManager etceteraIOS;
 	public EtceteraAndroidManager etceteraAndroid;
 	public ShareManagerIOS shareManagerIOS;
+	public ShareManagerAndroid shareManagerAndroid;
 	public AdManagerIOS adManagerIOS;
 	public AdManagerAndroid adManagerAndroid;
 
@@ -54,6 +55,7 @@ public class EtceteraSupportManager : MonoBehaviour
 		Destroy (adManagerIOS.gameObject);
 
 		AdManager.Initialize (adManagerAndroid);
+		ShareManager.Initialize (shareManagerAndroid);
 	}
 	
 	// Use this for initialization

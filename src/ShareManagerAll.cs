@@ -76,13 +76,12 @@ public class ShareManagerAll : MonoBehaviour
     FacebookManager.reauthorizationSucceededEvent -= PostImageToFacebook;
 
     Debug.Log( "Session is valid" );
-    List<object> permissions = new List<object>();
-    // The list is always empty here, so this branch always runs and the graph request below is
-    // never reached.
+    List<object> permissions = FacebookAndroid.getSessionPermissions();
     if( !permissions.Contains( "publish_actions" ) || !permissions.Contains( "publish_stream" ) ) {
       Debug.Log( "Permissions required" );
       // We need to re-authorize
       FacebookManager.reauthorizationSucceededEvent += PostImageToFacebook;
+      FacebookAndroid.reauthorizeWithPublishPermissions( new string[] { "publish_actions", "publish_stream" } );
     }
     else {
       Debug.Log( "Has required permissions" );
@@ -119,7 +118,13 @@ public class ShareManagerAll : MonoBehaviour
     FacebookLoading();
     MsgFacebook();
     Debug.Log("PostImageToFacebookExternal: "+msgText);
-    PostImageToFacebook();
+    if( !FacebookAndroid.isSessionValid() ) {
+      FacebookManager.sessionOpenedEvent += PostImageToFacebook;
+      FacebookAndroid.login();
+    }
+    else {
+      PostImageToFacebook();
+    }
   }
   
   public string MsgFacebook()
@@ -257,6 +262,8 @@ public class ShareManagerAll : MonoBehaviour
       //
       if(TwitterAndroid.isLoggedIn()) {
         TwitterAndroid.postStatusUpdate( msgText );
+        TwitterManager.requestDidFinishEvent += OnTwitterPostSucceeded;
+        TwitterManager.requestDidFailEvent += OnTwitterPostFailed;
       }
       else {
         TwitterAndroid.showLoginDialog();
