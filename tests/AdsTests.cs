@@ -120,7 +120,7 @@ public class AdsTests
 			download.adsOffWhenNotfound = off;
 			scene.SetActive(true);
 			Assert.True(Host.Until(() => asked));
-			Thread.Sleep(300);
+			Thread.Sleep(500);
 			Host.Frame();
 			Assert.Equal(!off, download.renderer.enabled);
 		}

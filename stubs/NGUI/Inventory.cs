@@ -6,7 +6,7 @@ using UnityEngine;
 [System.Serializable]
 public class InvBaseItem
 {
-	public enum Slot { None, Weapon, Shield, Body, Head }
+	public enum Slot { None, Weapon, Shield, Head }
 
 	public int id;
 	public string name;

@@ -31,14 +31,15 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		static List<Action> answers = new List<Action>();
 
-		// A new launch on the device whose files are under folder: every object of the last one goes
-		// and PlayerPrefs are read again.
+		// A new launch on the device whose files are under folder: every object of the last one goes,
+		// the time starts at 0 and PlayerPrefs are read again.
 		public static void Launch(string folder)
 		{
 			if (root != null) PlayerPrefs.Save();
 			foreach (GameObject o in GameObject.all.ToArray()) if (o) o.Remove();
 			doomed.Clear(); routines.Clear(); invokes.Clear(); answers.Clear(); opened.Clear(); drawn.Clear();
 			quit = false;
+			Time.time = 0;
 			root = folder;
 			Directory.CreateDirectory(Application.dataPath);
 			Directory.CreateDirectory(Application.persistentDataPath);

@@ -40,12 +40,12 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask mask) { return mask.value; }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, IPhonePlayer = 8, Android = 11, MetroPlayerX86 = 18, MetroPlayerX64 = 19, MetroPlayerARM = 20 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, MetroPlayerX86 = 18, MetroPlayerX64 = 19, MetroPlayerARM = 20 }
 	public enum KeyCode { None = 0, Escape = 27 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum CameraClearFlags { Skybox = 1, Depth = 3 }
 	public enum TextureFormat { RGB24 = 3 }
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Warning = 2, Log, Exception }
 
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	public sealed class ExecuteInEditMode : Attribute { }
