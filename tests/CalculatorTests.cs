@@ -96,7 +96,7 @@ public class CalculatorTests
 
 		Host.Launch(Host.root);
 		Device.Start();
-		Assert.False(Device.Get("Calculator").activeSelf);
+		Assert.False(Device.Get("Calculator").activeInHierarchy);
 		Assert.False(Device.Get<UICheckbox>("Checkbox").isChecked);
 	}
 
