@@ -3,7 +3,7 @@
 using System;
 using UnityEngine;
 
-public enum MoPubAdPlacement { TopCenter, BottomCenter }
+public enum MoPubAdPlacement { BottomCenter }
 
 public static class MoPubAndroidManager
 {

@@ -53,7 +53,7 @@ public static class FacebookAndroid
 
 namespace Prime31
 {
-	public enum HTTPVerb { GET, POST }
+	public enum HTTPVerb { GET }
 
 	public class Facebook
 	{
