@@ -29,6 +29,7 @@ public class AdManagerAndroid : AdManager
     if(displayed)
     {
       displayed = false;
+      loaded = false;
       MoPubAndroidManager.onAdLoadedEvent -= onAdLoadedEvent;
       MoPubAndroidManager.onAdFailedEvent -= onAdFailedEvent;
       MoPubAndroid.destroyBanner();
@@ -43,9 +44,12 @@ public class AdManagerAndroid : AdManager
 
   private void onAdFailedEvent()
   {
-    // On a failed load, displayed is cleared so the ShowAd retry three seconds later can run.
+    // On a failed load, displayed is cleared and the handlers removed so the ShowAd retry three
+    // seconds later can run and add them once again.
     displayed = false;
     loaded = false;
+    MoPubAndroidManager.onAdLoadedEvent -= onAdLoadedEvent;
+    MoPubAndroidManager.onAdFailedEvent -= onAdFailedEvent;
     Invoke("ShowAd", 3);
   }
 

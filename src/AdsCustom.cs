@@ -35,7 +35,7 @@ public class AdsCustom : MonoBehaviour {
 	}
 	
 	void Start() {
-		if(renderer)
+		if(renderer && adsObjects.Length > 0)
 		{
 			if (iPad.Instance ().isiPad) {
 				if (renderer.materials.Length > 0) {
@@ -95,6 +95,9 @@ public class AdsCustom : MonoBehaviour {
 			if (adManagerAndroid.loaded) {
 				return;
 			}
+		}
+		if (adsObjects.Length == 0) {
+			return;
 		}
 		// Opens the link of the texture currently displayed.
 		string url = adsObjects[textureCounter].link;

@@ -78,10 +78,11 @@ public class HiResScreenShots : MonoBehaviour {
       screenShot.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0);
       tempCamera.targetTexture = null;
       RenderTexture.active = null;
-      // The render texture and camera are destroyed on every shot; the Texture2D is not destroyed.
+      // The render texture, camera and Texture2D are destroyed on every shot.
       Destroy(rt);
       Destroy(tempCamera);
       byte[] bytes = screenShot.EncodeToPNG();
+      Destroy(screenShot);
 
       string archivePath = Application.dataPath.Substring(0, Application.dataPath.Length - 5);
       // Strip "Data" from path

@@ -96,6 +96,7 @@ public class MainShare : MonoBehaviour {
     // While busy is true, requests are dropped rather than queued.
     if(!busy)
     {
+      busy = true;
       if(!ShareManager.instance.HasFacebook())
       {
         ShareManager.instance.LoginFacebook();
@@ -144,6 +145,7 @@ public class MainShare : MonoBehaviour {
   {
     if(!busy)
     {
+      busy = true;
       if(!ShareManager.instance.HasTwitter())
       {
         ShareManager.instance.LoginTwitter();

@@ -215,6 +215,7 @@ public class ShareManagerAll : MonoBehaviour
     }
     else
     {
+      postURL.response = string.Empty;
       postURL.PostMsg (msgTextOrig);
       //wait a couple of seconds for something to be recieved in the response
       StartCoroutine(PostImageToTwitterTimer());
@@ -240,9 +241,14 @@ public class ShareManagerAll : MonoBehaviour
 	
   public void PostImageToTwitterAfter()
   {
-    // The response replaces url for this post and for every later post.
-    url = postURL.response;
+    // The link that postURL got for a long message stands in for url in this post only.
+    string defaultUrl = url;
+    if (msgTextOrig.Length > 140 && postURL.response.StartsWith(postURL.url))
+    {
+      url = postURL.response;
+    }
     msgText = MsgTwitter();
+    url = defaultUrl;
 
     iTween.FadeTo(twitterLoading, 0.5f, 0.5f);
     PostImageToTwitter();

@@ -58,9 +58,8 @@ public class TestScript : MonoBehaviour
       
       Debug.Log ("NEXT: " + selected + " = " + i);
 
-      // The drag amount is set to the index times the cell width; for example, index 2 with a
-      // 100-unit cell gives 200.
-      float x = i * grid.cellWidth;
+      // The drag amount is normalized: the first item is at 0 and the last at 1.
+      float x = (float)i / (objects.Count - 1);
       panel.SetDragAmount(x, 0f, false);
     }
   }
@@ -74,11 +73,8 @@ public class TestScript : MonoBehaviour
       Debug.Log ("PREV: " + selected + " = " + i);
 
       int c = objects.Count;
-      // This ratio is overwritten on the next line, so only the cell-width value reaches
-      // SetDragAmount.
-      float x = (float)i / c;
+      float x = (float)i / (c - 1);
       
-      x = i * grid.cellWidth;
       Debug.Log (x);
       
       panel.SetDragAmount(x, 0f, false);

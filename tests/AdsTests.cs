@@ -42,10 +42,11 @@ public class AdsTests
 		Host.Run(9.9f);
 		Assert.True(ads.displayed);
 		Host.Run(0.1f);
-		Assert.False(ads.displayed);
+		Assert.False(ads.displayed || ads.loaded);
 		Assert.Equal(1, Count("MoPub: banner removed"));
 		Host.Run(19.9f);
 		Assert.False(ads.displayed);
+		Assert.True(Device.Get<AdsCustom>("HouseAd").renderer.enabled);
 		Host.Run(0.2f);
 		Assert.True(ads.displayed);
 		Assert.Equal(2, Count("MoPub: blank banner shown at BottomCenter"));
@@ -63,6 +64,9 @@ public class AdsTests
 			Host.Run(60);
 			Assert.Equal(duration > 0 ? 21 : 0, Count("MoPub: no banner for an empty ad unit id"));
 			Assert.Equal(0, Count("MoPub: banner removed"));
+			ads.AD_UNIT_ID = "unit";
+			Host.Run(3);
+			Assert.Single(MoPubAndroidManager.onAdLoadedEvent.GetInvocationList(), d => d.Target == ads);
 		}
 	}
 
@@ -94,6 +98,18 @@ public class AdsTests
 		Assert.False(house.renderer.enabled || house.collider.enabled);
 		house.gameObject.Send("OpenLink");
 		Assert.Single(Host.opened);
+
+		Device.Install(width: 1080, height: 1920);
+		scene = App.Load();
+		house = Device.Get<AdsCustom>("HouseAd");
+		house.adsObjects = new AdsCustom.AdsObjects[0];
+		Device.Get<AdManagerAndroid>("Support").AD_UNIT_ID = "";
+		scene.SetActive(true);
+		Host.Frame();
+		house.gameObject.Send("OpenLink");
+		Assert.Equal(12.5f, house.transform.localPosition.y);
+		Assert.False(Device.Failed());
+		Assert.Empty(Host.opened);
 	}
 
 	[Fact]

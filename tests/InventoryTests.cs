@@ -119,14 +119,14 @@ public class InventoryTests
 		Device.Install();
 		GameObject scene = Device.Scene(), panel = Device.Child(scene, "panel"), grid = Device.Child(panel, "grid");
 		UIDraggablePanel drag = panel.AddComponent<UIDraggablePanel>();
-		grid.AddComponent<UIGrid>().cellWidth = 100;
+		grid.AddComponent<UIGrid>();
 		for (int i = 0; i < 3; ++i)
 			Device.Child(grid, "item" + i);
 		GameObject stepper = Device.Child(scene, "stepper");
 		stepper.AddComponent<TestScript>().grid = grid.GetComponent<UIGrid>();
 		scene.SetActive(true);
 		Host.Frame();
-		foreach ((string step, float x) in new[] { ("Next", 100f), ("Next", 200f), ("Next", 200f), ("Prev", 100f), ("Prev", 0f), ("Prev", 0f) })
+		foreach ((string step, float x) in new[] { ("Next", 0.5f), ("Next", 1f), ("Next", 1f), ("Prev", 0.5f), ("Prev", 0f), ("Prev", 0f) })
 		{
 			stepper.Send(step);
 			Assert.Equal(x, drag.dragAmount.x);

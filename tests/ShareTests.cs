@@ -36,14 +36,15 @@ public class ShareTests
 		TwitterAndroid.logout();
 		GameObject scene = App.Load();
 		ShareManagerAll share = Device.Get<ShareManagerAll>("SharePanel");
-		share.postURL.url = Device.Serve(r => Encoding.UTF8.GetBytes("s/1")) + "post";
+		int links = 0;
+		share.postURL.url = Device.Serve(r => Encoding.UTF8.GetBytes("s/" + ++links)) + "post";
 		scene.SetActive(true);
 		Host.Frame();
 		share.msgLabel.text = "A short one";
 		share.gameObject.Send("PostImageToTwitterExternal");
 		Assert.True(Host.Until(() => share.twitterSuccess.renderer.enabled));
 		Assert.Contains("Twitter: login dialog", Device.log);
-		Assert.Contains("Twitter: posted " + share.twitSign + " A short one...", Device.log);
+		Assert.Contains("Twitter: posted " + share.twitSign + " A short one... http://twit.mx", Device.log);
 
 		share.msgLabel.text = new string('x', 150);
 		share.gameObject.Send("PostImageToTwitterExternal");
@@ -56,8 +57,20 @@ public class ShareTests
 		Host.Frame();
 		Assert.False(share.twitterLoading.renderer.enabled);
 
+		// The same message again gets a new link, and a short one the app's link again.
+		share.gameObject.Send("PostImageToTwitterExternal");
+		Assert.True(Host.Until(() => Device.log.Any(l => l.EndsWith("x... " + share.postURL.url + "/s/2"))));
+		share.msgLabel.text = "A short one";
+		share.gameObject.Send("PostImageToTwitterExternal");
+		Assert.True(Host.Until(() => Device.log.Count(l => l == "Twitter: posted " + share.twitSign + " A short one... http://twit.mx") == 2));
 		share.gameObject.Send("PostImageToTwitterExternal");
 		Assert.True(Host.Until(() => share.twitterError.renderer.enabled));
+
+		share.postURL.url = Device.Serve(r => new byte[0], 500);
+		share.msgLabel.text = new string('z', 150);
+		share.gameObject.Send("PostImageToTwitterExternal");
+		Assert.True(Host.Until(() => Device.log.Any(l => l.StartsWith("Twitter: posted " + share.twitSign + " zz"))));
+		Assert.EndsWith("z... http://twit.mx", Device.log.Last(l => l.StartsWith("Twitter: posted ")));
 
 		Application.isEditor = true;
 		share.msgLabel.text = "From the editor";

@@ -35,7 +35,6 @@ public class UICheckbox : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public float cellWidth = 200f;
 }
 
 /// <summary>
