@@ -85,31 +85,31 @@ public class ShareManagerAll : MonoBehaviour
     }
     else {
       Debug.Log( "Has required permissions" );
-      Facebook.instance.graphRequest( "me", HTTPVerb.GET, delegate( string error, object obj ) {
-        screenShots.TakeHiResShot( OnFaceBookImageReady );
+      Facebook.instance.graphRequest( "me", HTTPVerb.GET, delegate( string error, object result ) {
+        screenShots.TakeHiResShot( OnFacebookImageReady );
       } );
     }
   }
 
-  private void OnFaceBookImageReady( string filepath ) {
+  private void OnFacebookImageReady( string filepath ) {
     // New Picture upload to your profile like a regular image
     Facebook.instance.postImage( System.IO.File.ReadAllBytes( filepath ), msgText, 
                                  new Action<string, object>(OnFacebookPostComplete) );
   }
   
-  private void OnFacebookPostComplete(string str, object obj) {
-    if(string.IsNullOrEmpty(str)) {
+  private void OnFacebookPostComplete(string error, object result) {
+    if(string.IsNullOrEmpty(error)) {
       Debug.Log( "Post to facebook complete with no error" );
       FacebookSuccess();
     }
     else {
-      Debug.Log( "Post to facebook failed with error: " + str );
+      Debug.Log( "Post to facebook failed with error: " + error );
       FacebookFailed();
       return;
     }
   }
 
-  private void PostImageToTwitter( string str ) {
+  private void PostImageToTwitter( string username ) {
     PostImageToTwitter();
   }
 
@@ -289,7 +289,7 @@ public class ShareManagerAll : MonoBehaviour
     TwitterManager.requestDidFailEvent += OnTwitterPostFailed;
   }
   
-  private void OnTwitterPostSucceeded( object obj ) {
+  private void OnTwitterPostSucceeded( object result ) {
     TwitterManager.requestDidFinishEvent -= OnTwitterPostSucceeded;
     TwitterSuccess();
   }
