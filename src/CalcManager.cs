@@ -82,8 +82,8 @@ public class CalcManager : MonoBehaviour {
 		} else {
 			yearOutput = years.ToString("#.0");
 		}
-		textYearsResult.textString = "" + yearOutput;
-		textYearsBgResult.textString = "" + yearOutput;
+		textYearsResult.textString = yearOutput;
+		textYearsBgResult.textString = yearOutput;
 
 		// Truncates partial days: 10.7 days shows 10.
 		int rDate = (int)resultDate.TotalDays;

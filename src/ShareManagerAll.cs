@@ -93,8 +93,7 @@ public class ShareManagerAll : MonoBehaviour
 
   private void OnFacebookImageReady( string filepath ) {
     // New Picture upload to your profile like a regular image
-    Facebook.instance.postImage( System.IO.File.ReadAllBytes( filepath ), msgText, 
-                                 new Action<string, object>(OnFacebookPostComplete) );
+    Facebook.instance.postImage( File.ReadAllBytes( filepath ), msgText, OnFacebookPostComplete );
   }
   
   private void OnFacebookPostComplete(string error, object result) {
