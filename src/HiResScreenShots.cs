@@ -27,10 +27,10 @@ public class HiResScreenShots : MonoBehaviour {
     this.onScreenShotReady = onScreenShotReady;
   }
   
-  public void TakeHiResShot(Action<byte[]> onScreenShotReady)
+  public void TakeHiResShot(Action<byte[]> onScreenShotReadyBytes)
   {
     takeHiResShot = true;
-    this.onScreenShotReadyBytes = onScreenShotReady;
+    this.onScreenShotReadyBytes = onScreenShotReadyBytes;
   }
 
   public void DeleteFile()
